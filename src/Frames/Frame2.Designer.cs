@@ -1,0 +1,168 @@
+using System.Text;
+using System.IO;
+using Wizard.Models;
+
+namespace Wizard.Frames
+{
+    public class Frame2
+    {
+        private Argument args;
+
+        public Frame2(Argument args)
+        {
+            this.args = args;
+        }
+
+        #region Generator
+
+        public void GeneratorCode()
+        {
+            minic_main_file(args.Location + "\\" + args.Project + "\\" + args.Project + ".C");
+
+            minic_extern_file(args.Location + "\\" + args.Project + "\\extern.h");
+
+            minic_prj_file(args.Location + "\\" + args.Project + "\\" + args.Project + ".PRJ");
+
+            minic_pre_file(args.Location + "\\" + args.Project + "\\" + args.Project + ".PRE");
+        }
+
+        private void minic_main_file(string file)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            using (FileStream fs = new FileStream(file, FileMode.Create))
+            {
+                sb.AppendLine();
+                sb.AppendLine("#include\t\"extern.h\"");
+                sb.AppendLine();
+                sb.AppendLine();
+                sb.AppendLine();
+                sb.AppendLine("void\tFPPA0 (void)");
+                sb.AppendLine("{");
+                sb.AppendLine("\t.ADJUST_IC\tSYSCLK=IHRC/2, IHRC=16MHz");
+                sb.AppendLine("\t//\t115200 (UART) * 64 = 7372800 = 14745600 / 2");
+                sb.AppendLine("\t//\t455K (IR) * 16 = 7280000 = 14560000 / 2");
+                if (args.WatchDog)
+                {
+                    sb.AppendLine("\tclkmd.En_WatchDog\t=\t1;\t\t//\tWatchDog Enable");
+                }
+                if (args.Pa5Reset)
+                {
+                    sb.AppendLine("    $ PA.5  IN,PH;");
+                    sb.AppendLine("    .Wait1  PA.5;");
+                    sb.AppendLine("\tclkmd.En_Reset\t=\t1;\t\t\t//\tPA.5 as Reset pin");
+                }
+                sb.AppendLine();
+                sb.AppendLine("\t//\tInsert Initial Code");
+                sb.AppendLine();
+                sb.AppendLine();
+                sb.AppendLine("\twhile (1)");
+                sb.AppendLine("\t{");
+                sb.AppendLine("//\t\t...");
+                sb.AppendLine("//\t\twdreset;");
+                sb.AppendLine();
+                sb.AppendLine("\t}");
+                sb.AppendLine("}");
+                sb.AppendLine();
+                sb.AppendLine();
+                sb.AppendLine("void\tInterrupt (void)");
+                sb.AppendLine("{");
+                sb.AppendLine("\tpushaf;");
+                sb.AppendLine();
+                sb.AppendLine("\tif (Intrq.T16)");
+                sb.AppendLine("\t{\t//\tT16 Trig");
+                sb.AppendLine("\t\t//\tUser can add code");
+                sb.AppendLine("\t\tIntrq.T16\t=\t0;");
+                sb.AppendLine("\t\t//...");
+                sb.AppendLine("\t}");
+                sb.AppendLine();
+                sb.AppendLine("\tpopaf;");
+                sb.AppendLine("}");
+                sb.AppendLine();
+                sb.AppendLine();
+
+                byte[] bs = Encoding.Default.GetBytes(sb.ToString());
+
+                fs.Write(bs, 0, bs.Length);
+            }
+        }
+
+        private void minic_extern_file(string file)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            using (FileStream fs = new FileStream(file, FileMode.Create))
+            {
+                sb.AppendLine();
+                sb.AppendLine("System_Clock\tEQU\t" + args.SysClock + "\t//\tUsed at UART, PS2, ...");
+                sb.AppendLine();
+                sb.AppendLine("/*\t//\tA example for use ADCRH & ADCR");
+                sb.AppendLine("#if\tdefined(ADCC)");
+                sb.AppendLine("\t#if defined(ADCR)");
+                sb.AppendLine("\t\tADCRH\tEQU\t\tADCR");
+                sb.AppendLine("\t\tADCRL\tEQU\t\t0");
+                sb.AppendLine("\t#else");
+                sb.AppendLine("\t\tADCR\tEQU\t\tADCRH");
+                sb.AppendLine("\t#endif");
+                sb.AppendLine("#endif");
+                sb.AppendLine("*/");
+
+                byte[] bs = Encoding.Default.GetBytes(sb.ToString());
+
+                fs.Write(bs, 0, bs.Length);
+            }
+        }
+
+        private void minic_pre_file(string file)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            using (FileStream fs = new FileStream(file, FileMode.Create))
+            {
+                sb.AppendLine();
+                sb.AppendLine(".CHIP\t" + args.Chip);
+                sb.AppendLine();
+                sb.AppendLine("//\t----------- IMPORTANT -------------");
+                sb.AppendLine("//\tPlease don't change the follow code");
+                sb.AppendLine("//\tIt only be used for internal Mini-C");
+                sb.AppendLine("//\t-----------------------------------");
+                sb.AppendLine();
+                sb.AppendLine("\t.JMP\tFPPA0\t<?>, 0");
+                sb.AppendLine(".ROMADR\t0x10");
+                sb.AppendLine("\t.PUT\tInterrupt <reti>, 8");
+                sb.AppendLine();
+                sb.AppendLine();
+
+                byte[] bs = Encoding.Default.GetBytes(sb.ToString());
+
+                fs.Write(bs, 0, bs.Length);
+            }
+        }
+
+        private void minic_prj_file(string file)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            using (FileStream fs = new FileStream(file, FileMode.Create))
+            {
+                sb.AppendLine("[INI]");
+                sb.AppendLine("PROJECT=PRE_FILE");
+                sb.AppendLine("[LINKS]");
+                sb.AppendLine("~" + args.Project + ".C");
+                sb.AppendLine("[HEAD]");
+                sb.AppendLine("~extern.h");
+                sb.AppendLine("[DEPEND]");
+                sb.AppendLine("~" + args.Project + ".PRE");
+                sb.AppendLine("[PRE]");
+                sb.AppendLine("~" + args.Project + ".PRJ");
+                sb.AppendLine("~" + args.Project + ".PRE");
+
+                byte[] bs = Encoding.Default.GetBytes(sb.ToString());
+
+                fs.Write(bs, 0, bs.Length);
+            }
+        }
+
+        #endregion
+    }
+}
