@@ -6,7 +6,7 @@ using System.IO;
 namespace Wizard.Frames
 {
     /// <summary>
-    /// Writes the starter project files into Location\Project. CCode_1 produces the Mini-C set; any
+    /// Writes the starter project files into Location\Project. MiniC produces the Mini-C set; any
     /// other CodeType produces the assembly set. The Location\Project folder must already exist,
     /// because FileStream does not create directories.
     /// </summary>
@@ -24,7 +24,7 @@ namespace Wizard.Frames
         /// </summary>
         public void GeneratorCode()
         {
-            if (args.CodeType == Common.CodeType.CCode_1)
+            if (args.CodeType == Common.CodeType.MiniC)
             {
                 minic_main_file(args.Location + "\\" + args.Project + "\\" + args.Project + ".C");
                 minic_extern_file(args.Location + "\\" + args.Project + "\\extern.h");
