@@ -129,6 +129,7 @@ namespace Wizard.Tests
         [Theory]
         [InlineData("Frame5", true, false, "    clkmd   =   0B101_00_1_1_0;")]
         [InlineData("Frame5", false, true, "    clkmd   =   0B101_00_1_0_1;")]
+        [InlineData("Frame3", true, true, "    clkmd   =   0B101_00_1_1_1;")]
         public void WatchDogAndResetSetTheirClkmdBits(string frame, bool watchDog, bool pa5Reset, string line)
         {
             Argument args = NewArgument(frame, CodeType.MiniC);

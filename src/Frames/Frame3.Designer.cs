@@ -63,7 +63,7 @@ namespace Wizard.Frames
                     temp = temp.Remove(13, 1).Insert(13, "1");
                     temp += " Reset";
                 }
-                sb.AppendLine("\t" + temp);
+                sb.AppendLine("    clkmd   =   " + temp);
                 sb.AppendLine();
                 sb.AppendLine("\t//\tInsert Initial Code");
                 sb.AppendLine();
