@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Resources;
 using System.Windows.Forms;
@@ -41,11 +42,7 @@ namespace Wizard
             InitializeComponent();
             this.Deliver += new DeliverHandler(this.WizardForm_Deliver);
 
-            this.comboBoxDevice.Items.AddRange(xmlHelper.GetDevices().ToArray());
-            if (this.comboBoxDevice.Items.Count > 0)
-            {
-                this.comboBoxDevice.SelectedIndex = 0;
-            }
+            Fill(this.comboBoxDevice, xmlHelper.GetDevices());
             this.listBoxFrame.SelectedIndex = 0;
             ShowPage(true);
         }
@@ -104,6 +101,21 @@ namespace Wizard
         }
 
         /// <summary>
+        /// Replaces the combo's items and selects the first one, if any.
+        /// </summary>
+        /// <param name="comboBox">the combo to fill</param>
+        /// <param name="items">its new items</param>
+        private static void Fill(ComboBox comboBox, List<string> items)
+        {
+            comboBox.Items.Clear();
+            comboBox.Items.AddRange(items.ToArray());
+            if (comboBox.Items.Count > 0)
+            {
+                comboBox.SelectedIndex = 0;
+            }
+        }
+
+        /// <summary>
         /// Back shows the previous page, Close closes the window, Null does nothing.
         /// </summary>
         /// <param name="proxyType">类型</param>
@@ -132,12 +144,7 @@ namespace Wizard
 
         private void comboBoxDevice_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.comboBoxChip.Items.Clear();
-            this.comboBoxChip.Items.AddRange(xmlHelper.GetChips(this.comboBoxDevice.Text).ToArray());
-            if (this.comboBoxChip.Items.Count > 0)
-            {
-                this.comboBoxChip.SelectedIndex = 0;
-            }
+            Fill(this.comboBoxChip, xmlHelper.GetChips(this.comboBoxDevice.Text));
         }
 
         /// <summary>
@@ -149,12 +156,7 @@ namespace Wizard
             args.FppaCount = xmlHelper.GetPMode(this.comboBoxDevice.Text, this.comboBoxChip.Text);
             this.labelFppaCount.Text = args.FppaCount.ToString();
 
-            this.comboBoxPMode.Items.Clear();
-            this.comboBoxPMode.Items.AddRange(PMode.GetPMode(args.FppaCount).ToArray());
-            if (this.comboBoxPMode.Items.Count > 0)
-            {
-                this.comboBoxPMode.SelectedIndex = 0;
-            }
+            Fill(this.comboBoxPMode, PMode.GetPMode(args.FppaCount));
             this.comboBoxPMode.Enabled = args.FppaCount > 2;
         }
 
