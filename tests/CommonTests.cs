@@ -34,7 +34,7 @@ namespace Wizard.Tests
             string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help");
             Directory.CreateDirectory(Path.Combine(folder, "Key"));
             File.WriteAllText(Path.Combine(folder, "Key", "Configs.xml"),
-                "<Config><Device name=\"DeviceX\"><Chip name=\"ChipX3\" fppa=\"3\" /></Device></Config>");
+                "<Config><!-- devices --><Device name=\"DeviceX\"><!-- chips --><Chip name=\"ChipX3\" fppa=\"3\" /></Device></Config>");
             try
             {
                 XmlHelper xmlHelper = new XmlHelper();

@@ -162,10 +162,13 @@ namespace Wizard.Common
             XmlReaderSettings settings = new XmlReaderSettings();
             // Comments are skipped so that every child node below can be cast to XmlElement.
             settings.IgnoreComments = true;
+            // The reader owns the resource stream, and closing it after the load closes both.
+            settings.CloseInput = true;
             XmlReader reader = XmlReader.Create(temp, settings);
 
             XmlDocument doc = new XmlDocument();
             doc.Load(reader);
+            reader.Close();
 
             // The embedded root must be named Config. Otherwise root is null and the loop throws
             // NullReferenceException.
@@ -175,8 +178,6 @@ namespace Wizard.Common
                 XmlElement element = (XmlElement)node;
                 list.Add(element.GetAttribute("name").ToString());
             }
-
-            reader.Close();
 
             return list;
         }
@@ -195,10 +196,13 @@ namespace Wizard.Common
             // 读取Xml文件中的注释处理
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.IgnoreComments = true;
+            // The reader owns the resource stream, and closing it after the load closes both.
+            settings.CloseInput = true;
             XmlReader reader = XmlReader.Create(temp, settings);
 
             XmlDocument doc = new XmlDocument();
             doc.Load(reader);
+            reader.Close();
 
             XmlNode root = doc.SelectSingleNode("Config");
             foreach (XmlNode node in root.ChildNodes)
@@ -216,8 +220,6 @@ namespace Wizard.Common
                     break;
                 }
             }
-
-            reader.Close();
 
             return list;
         }
@@ -237,10 +239,13 @@ namespace Wizard.Common
             // 读取Xml文件中的注释处理
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.IgnoreComments = true;
+            // The reader owns the resource stream, and closing it after the load closes both.
+            settings.CloseInput = true;
             XmlReader reader = XmlReader.Create(temp, settings);
 
             XmlDocument doc = new XmlDocument();
             doc.Load(reader);
+            reader.Close();
 
             XmlNode root = doc.SelectSingleNode("Config");
             foreach (XmlNode node in root.ChildNodes)
@@ -272,8 +277,6 @@ namespace Wizard.Common
                 }
             }
 
-            reader.Close();
-
             return result;
         }
 
@@ -290,10 +293,9 @@ namespace Wizard.Common
             doc.XmlResolver = null;
             doc.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Help\Key\Configs.xml");
 
-            // Unlike the embedded file, the root name is not checked and comments are kept. A
-            // comment among the device or chip nodes makes the XmlElement cast throw
-            // InvalidCastException.
-            foreach (XmlNode node in doc.DocumentElement.ChildNodes)
+            // Unlike the embedded file, the root name is not checked and comments are kept, so
+            // only the element children are walked and each one can be cast to XmlElement.
+            foreach (XmlNode node in doc.DocumentElement.SelectNodes("*"))
             {
                 XmlElement element = (XmlElement)node;
                 list.Add(element.GetAttribute("name").ToString());
@@ -315,14 +317,13 @@ namespace Wizard.Common
             doc.XmlResolver = null;
             doc.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Help\Key\Configs.xml");
 
-            // Enumerating the element itself walks the same child nodes as ChildNodes.
-            foreach (XmlNode node in doc.DocumentElement)
+            foreach (XmlNode node in doc.DocumentElement.SelectNodes("*"))
             {
                 XmlElement element = (XmlElement)node;
 
                 if (element.GetAttribute("name").ToString() == device)
                 {
-                    foreach (XmlNode node1 in element.ChildNodes)
+                    foreach (XmlNode node1 in element.SelectNodes("*"))
                     {
                         XmlElement element1 = (XmlElement)node1;
 
@@ -349,13 +350,13 @@ namespace Wizard.Common
             doc.XmlResolver = null;
             doc.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Help\Key\Configs.xml");
 
-            foreach (XmlNode node in doc.DocumentElement)
+            foreach (XmlNode node in doc.DocumentElement.SelectNodes("*"))
             {
                 XmlElement element = (XmlElement)node;
 
                 if (element.GetAttribute("name").ToString() == device)
                 {
-                    foreach (XmlNode node1 in element.ChildNodes)
+                    foreach (XmlNode node1 in element.SelectNodes("*"))
                     {
                         XmlElement element1 = (XmlElement)node1;
 
