@@ -126,6 +126,15 @@ namespace Wizard.Tests
             Assert.True(File.Exists(Path.Combine(location, "Demo", "extern.h")));
         }
 
+        [Fact]
+        public void Frame6InterruptAdvancesSecondSoTheStartupWaitEnds()
+        {
+            WizardForm.GeneratorProject(NewArgument("Frame6", CodeType.MiniC));
+
+            string code = Read(location, "Demo.C");
+            Assert.Contains("\t\tif (ZF)\tSecond++;", code.Substring(code.IndexOf("void\tInterrupt")));
+        }
+
         [Theory]
         [InlineData("Frame5", true, false, "    clkmd   =   0B101_00_1_1_0;")]
         [InlineData("Frame5", false, true, "    clkmd   =   0B101_00_1_0_1;")]

@@ -109,8 +109,9 @@ namespace Wizard.Frames
                 stringBuilder.AppendLine();
                 stringBuilder.AppendLine();
 
-                // The T16 handler only clears the flag. pushaf and popaf must stay paired around
-                // anything added between them.
+                // The T16 handler clears the flag and advances Second on every 16th tick, which ends
+                // the wait on 0xFF above. pushaf and popaf must stay paired around anything added
+                // between them.
                 stringBuilder.AppendLine("void\tInterrupt (void)");
                 stringBuilder.AppendLine("{");
                 stringBuilder.AppendLine("\tpushaf;");
@@ -119,6 +120,9 @@ namespace Wizard.Frames
                 stringBuilder.AppendLine("\t{\t//\tT16 Trig");
                 stringBuilder.AppendLine("\t\t//\tUser can add code");
                 stringBuilder.AppendLine("\t\tIntrq.T16\t=\t0;");
+                stringBuilder.AppendLine("\t\tAdj_32K_Flag++;");
+                stringBuilder.AppendLine("\t\tA\t=\tAdj_32K_Flag & (Hz_1S -1);");
+                stringBuilder.AppendLine("\t\tif (ZF)\tSecond++;");
                 stringBuilder.AppendLine("\t\t//...");
                 stringBuilder.AppendLine("\t}");
                 stringBuilder.AppendLine();
