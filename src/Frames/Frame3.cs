@@ -50,20 +50,20 @@ namespace Wizard.Frames
                 sb.AppendLine("\tIntrq.T16\t=\t0;");
                 sb.AppendLine("\twait1\tIntrq.T16;");
                 sb.AppendLine();
-                string temp = "0B101_00_1_0_0;\t\t//\tEOSC ILRC";
+                string clkmdValue = "0B101_00_1_0_0;\t\t//\tEOSC ILRC";
                 if (args.WatchDog)
                 {
-                    temp = temp.Remove(11, 1).Insert(11, "1");
-                    temp += " WatchDog";
+                    clkmdValue = clkmdValue.Remove(11, 1).Insert(11, "1");
+                    clkmdValue += " WatchDog";
                 }
                 if (args.Pa5Reset)
                 {
                     sb.AppendLine("    $ PA.5  IN,PH;");
                     sb.AppendLine("    .Wait1  PA.5;");
-                    temp = temp.Remove(13, 1).Insert(13, "1");
-                    temp += " Reset";
+                    clkmdValue = clkmdValue.Remove(13, 1).Insert(13, "1");
+                    clkmdValue += " Reset";
                 }
-                sb.AppendLine("    clkmd   =   " + temp);
+                sb.AppendLine("    clkmd   =   " + clkmdValue);
                 sb.AppendLine();
                 sb.AppendLine("\t//\tInsert Initial Code");
                 sb.AppendLine();
