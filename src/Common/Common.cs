@@ -111,7 +111,7 @@ namespace Wizard.Common
         public List<string> GetChips(string device)
         {
             List<string> results = new List<string>();
-            if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Help\\Key\\Configs.xml"))
+            if (File.Exists(cfgFile))
             {
                 results = GetChipsExternal(device);
             }
@@ -134,7 +134,7 @@ namespace Wizard.Common
             // Both sources return 1 when the device or chip is not listed or has no fppa
             // attribute, so a caller cannot tell a missing chip from one with fppa 1.
             int results;
-            if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Help\\Key\\Configs.xml"))
+            if (File.Exists(cfgFile))
             {
                 results = GetPModeExternal(device, chip);
             }
@@ -291,7 +291,7 @@ namespace Wizard.Common
             XmlDocument doc = new XmlDocument();
             // With no resolver, external DTDs and entities referenced by the file are not fetched.
             doc.XmlResolver = null;
-            doc.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Help\Key\Configs.xml");
+            doc.Load(cfgFile);
 
             // Unlike the embedded file, the root name is not checked and comments are kept, so
             // only the element children are walked and each one can be cast to XmlElement.
@@ -315,7 +315,7 @@ namespace Wizard.Common
 
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Help\Key\Configs.xml");
+            doc.Load(cfgFile);
 
             foreach (XmlNode node in doc.DocumentElement.SelectNodes("*"))
             {
@@ -348,7 +348,7 @@ namespace Wizard.Common
 
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Help\Key\Configs.xml");
+            doc.Load(cfgFile);
 
             foreach (XmlNode node in doc.DocumentElement.SelectNodes("*"))
             {
