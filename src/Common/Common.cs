@@ -176,7 +176,7 @@ namespace Wizard.Common
             foreach (XmlNode node in root.ChildNodes)
             {
                 XmlElement element = (XmlElement)node;
-                list.Add(element.GetAttribute("name").ToString());
+                list.Add(element.GetAttribute("name"));
             }
 
             return list;
@@ -210,12 +210,12 @@ namespace Wizard.Common
                 XmlElement element = (XmlElement)node;
 
                 // Only the first device with this name is read, because the break stops at it.
-                if (element.GetAttribute("name").ToString() == device)
+                if (element.GetAttribute("name") == device)
                 {
                     foreach (XmlNode node1 in element.ChildNodes)
                     {
                         XmlElement element1 = (XmlElement)node1;
-                        list.Add(element1.GetAttribute("name").ToString());
+                        list.Add(element1.GetAttribute("name"));
                     }
                     break;
                 }
@@ -252,7 +252,7 @@ namespace Wizard.Common
             {
                 XmlElement element = (XmlElement)node;
 
-                if (element.GetAttribute("name").ToString() == device)
+                if (element.GetAttribute("name") == device)
                 {
                     foreach (XmlNode node1 in element.ChildNodes)
                     {
@@ -260,7 +260,7 @@ namespace Wizard.Common
                         // There is no break here, so when a device lists the same chip twice the
                         // last entry wins. Convert.ToInt32 throws FormatException for a
                         // non-numeric fppa.
-                        if (element1.GetAttribute("name").ToString() == chip)
+                        if (element1.GetAttribute("name") == chip)
                         {
                             if (String.IsNullOrEmpty(element1.GetAttribute("fppa")))
                             {
@@ -298,7 +298,7 @@ namespace Wizard.Common
             foreach (XmlNode node in doc.DocumentElement.SelectNodes("*"))
             {
                 XmlElement element = (XmlElement)node;
-                list.Add(element.GetAttribute("name").ToString());
+                list.Add(element.GetAttribute("name"));
             }
 
             return list;
@@ -321,13 +321,13 @@ namespace Wizard.Common
             {
                 XmlElement element = (XmlElement)node;
 
-                if (element.GetAttribute("name").ToString() == device)
+                if (element.GetAttribute("name") == device)
                 {
                     foreach (XmlNode node1 in element.SelectNodes("*"))
                     {
                         XmlElement element1 = (XmlElement)node1;
 
-                        list.Add(element1.GetAttribute("name").ToString());
+                        list.Add(element1.GetAttribute("name"));
                     }
                     break;
                 }
@@ -354,13 +354,13 @@ namespace Wizard.Common
             {
                 XmlElement element = (XmlElement)node;
 
-                if (element.GetAttribute("name").ToString() == device)
+                if (element.GetAttribute("name") == device)
                 {
                     foreach (XmlNode node1 in element.SelectNodes("*"))
                     {
                         XmlElement element1 = (XmlElement)node1;
 
-                        if (element1.GetAttribute("name").ToString() == chip)
+                        if (element1.GetAttribute("name") == chip)
                         {
                             if (String.IsNullOrEmpty(element1.GetAttribute("fppa")))
                             {
