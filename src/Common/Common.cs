@@ -157,14 +157,14 @@ namespace Wizard.Common
             String resourceName = this.GetType().Assembly.GetName().Name + ".Configs.Configs.xml";
             // If nothing is embedded under this name, the stream is null and XmlReader.Create
             // throws ArgumentNullException.
-            Stream temp = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
+            Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
             // 读取Xml文件中的注释处理
             XmlReaderSettings settings = new XmlReaderSettings();
             // Comments are skipped so that every child node below can be cast to XmlElement.
             settings.IgnoreComments = true;
             // The reader owns the resource stream, and closing it after the load closes both.
             settings.CloseInput = true;
-            XmlReader reader = XmlReader.Create(temp, settings);
+            XmlReader reader = XmlReader.Create(stream, settings);
 
             XmlDocument doc = new XmlDocument();
             doc.Load(reader);
@@ -192,13 +192,13 @@ namespace Wizard.Common
             List<string> list = new List<string>();
             // ！注意指定文件路径的方式
             String resourceName = this.GetType().Assembly.GetName().Name + ".Configs.Configs.xml";
-            Stream temp = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
+            Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
             // 读取Xml文件中的注释处理
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.IgnoreComments = true;
             // The reader owns the resource stream, and closing it after the load closes both.
             settings.CloseInput = true;
-            XmlReader reader = XmlReader.Create(temp, settings);
+            XmlReader reader = XmlReader.Create(stream, settings);
 
             XmlDocument doc = new XmlDocument();
             doc.Load(reader);
@@ -235,13 +235,13 @@ namespace Wizard.Common
             int result = 1;
             // ！注意指定文件路径的方式
             String resourceName = this.GetType().Assembly.GetName().Name + ".Configs.Configs.xml";
-            Stream temp = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
+            Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
             // 读取Xml文件中的注释处理
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.IgnoreComments = true;
             // The reader owns the resource stream, and closing it after the load closes both.
             settings.CloseInput = true;
-            XmlReader reader = XmlReader.Create(temp, settings);
+            XmlReader reader = XmlReader.Create(stream, settings);
 
             XmlDocument doc = new XmlDocument();
             doc.Load(reader);
