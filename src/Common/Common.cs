@@ -23,10 +23,10 @@ namespace Wizard.Common
                                           "/4,/8,/4,/8,/16,/16,/16,/16","/2,/4,/16,/16,/16,/16","/2,/8,/16,/16,/16,/16,/16,/16","/4,/4,/8,/8,/16,/16,/16,/16",
                                           "/16,/2,/8,/16,/16,/16,/16,/16","/8,/4,/4,/8,/16,/16,/16,/16","/8,/8,/8,/8,/8,/8,/8,/8"};
         /// <summary>
-        /// 获取チップ分频模式
+        /// 获取芯片分频模式
         /// </summary>
         /// <param name="fppa">fppa类型</param>
-        /// <returns>返回ストリング</returns>
+        /// <returns>返回字符串</returns>
         public static List<string> GetPMode(int fppa)
         {
             List<string> list = new List<string>();
@@ -85,9 +85,9 @@ namespace Wizard.Common
         private String cfgFile = AppDomain.CurrentDomain.BaseDirectory + @"\Help\Key\Configs.xml";
 
         /// <summary>
-        /// 获取チップ型号
+        /// 获取芯片型号
         /// </summary>
-        /// <returns>返回ストリング</returns>
+        /// <returns>返回字符串</returns>
         public List<string> GetDevices()
         {
             List<string> results = new List<string>();
@@ -104,7 +104,7 @@ namespace Wizard.Common
         }
 
         /// <summary>
-        /// 获取チップ型
+        /// 获取芯片型
         /// </summary>
         /// <param name="device">device</param>
         /// <returns>chips</returns>
@@ -124,7 +124,7 @@ namespace Wizard.Common
         }
 
         /// <summary>
-        /// 获取チップ分频模式
+        /// 获取芯片分频模式
         /// </summary>
         /// <param name="device">device</param>
         /// <param name="chip">chip</param>
@@ -183,7 +183,7 @@ namespace Wizard.Common
         }
 
         /// <summary>
-        /// 获取内部チップ型号
+        /// 获取内部芯片型号
         /// </summary>
         /// <param name="device">device</param>
         /// <returns>list</returns>
@@ -225,7 +225,7 @@ namespace Wizard.Common
         }
 
         /// <summary>
-        /// 获取内部チップ分频模式
+        /// 获取内部芯片分频模式
         /// </summary>
         /// <param name="device">device</param>
         /// <param name="chip">chip</param>
@@ -305,7 +305,7 @@ namespace Wizard.Common
         }
 
         /// <summary>
-        /// 获取外部チップ型号
+        /// 获取外部芯片型号
         /// </summary>
         /// <param name="device">device</param>
         /// <returns>list</returns>
@@ -337,7 +337,7 @@ namespace Wizard.Common
         }
 
         /// <summary>
-        /// 获取外部チップ分频模式
+        /// 获取外部芯片分频模式
         /// </summary>
         /// <param name="device">device</param>
         /// <param name="chip">chip</param>
