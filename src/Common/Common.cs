@@ -90,7 +90,7 @@ namespace Wizard.Common
         /// <returns>返回字符串</returns>
         public List<string> GetDevices()
         {
-            List<string> results = new List<string>();
+            List<string> results;
             if (File.Exists(cfgFile))
             { // 如果外部文件存在，则使用外部文件
                 results = GetDevicesExternal();
@@ -110,7 +110,7 @@ namespace Wizard.Common
         /// <returns>chips</returns>
         public List<string> GetChips(string device)
         {
-            List<string> results = new List<string>();
+            List<string> results;
             if (File.Exists(cfgFile))
             {
                 results = GetChipsExternal(device);
